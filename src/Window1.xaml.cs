@@ -7,6 +7,10 @@ using AxShockwaveFlashObjects;
 using System.Windows.Forms.Integration;
 using System.IO;
 using System.Xml;
+using System.Security;
+using System.Reflection;
+using System.Windows.Interop;
+using System.Windows.Input;
 
 namespace WpfApplication2
 {
@@ -16,6 +20,37 @@ namespace WpfApplication2
 
     public partial class Window1 : Window
     {
+        private string g_FatWinName;
+        private string g_CurrentPath;
+        private string g_swfPath;
+        private int g_width;
+        private int g_height;
+        private WindowsFormsHost host;
+        private AxShockwaveFlash axShockwaveFlash1;
+
+        public Window1()
+        {
+            InitializeLayout();
+            PlaceLayout();
+            ApplyTexts();
+
+            string[] args = Environment.GetCommandLineArgs();
+            g_FatWinName = args.Length > 1 ? args[1] : "";
+            g_CurrentPath = Environment.CurrentDirectory;
+            g_swfPath = EditorPath("templateEditor.swf");
+
+            g_width = 640;
+            g_height = 480;
+            SetStageSize();
+
+            host = new WindowsFormsHost();
+            axShockwaveFlash1 = new AxShockwaveFlash();
+            host.Child = axShockwaveFlash1;
+            axShockwaveFlash1.ScaleMode = 2;
+            FlashGrid.Children.Add(host);
+            axShockwaveFlash1.Movie = g_swfPath;
+        }
+
         /// <summary>
         /// 消息触发
         /// </summary>
@@ -104,6 +139,7 @@ namespace WpfApplication2
                                     int B = (int) FlashGrid.Height;
 
                                     axShockwaveFlash1.Dispose();
+                                    axShockwaveFlash1 = new AxShockwaveFlash();
                                     FlashGrid.Children.Clear();
 
                                     // Re-applying the size and minimum size keeps the grids from
@@ -154,6 +190,121 @@ namespace WpfApplication2
         {
             ListBox5.Height =HeightChange(17);
             _mark = 9;
+        }
+
+        /// <summary>
+        /// A file of the editor's folder under the host program's folder.
+        /// </summary>
+        private string EditorPath(string name)
+        {
+            return g_CurrentPath + "\\template\\premium\\templateEditor\\" + name;
+        }
+
+        /// <summary>
+        /// The stage grids take g_width and g_height, as WndProc sets them.
+        /// </summary>
+        private void SetStageSize()
+        {
+            FlashGrid.Width = FlashGrid1.Width = FlashGrid.MinWidth = FlashGrid1.MinWidth = g_width;
+            FlashGrid.Height = FlashGrid1.Height = FlashGrid.MinHeight = FlashGrid1.MinHeight = g_height;
+        }
+
+        /// <summary>
+        /// Sends one call to the movie and returns the text of its answer, null for <null/>.
+        /// Nothing is sent before the window has loaded.
+        /// </summary>
+        private string CallMovie(string name, params string[] arguments)
+        {
+            if (!IsLoaded)
+            {
+                return null;
+            }
+            StringBuilder request = new StringBuilder("<invoke name=\"" + name + "\" returntype=\"xml\"><arguments>");
+            foreach (string argument in arguments)
+            {
+                request.Append("<string>" + SecurityElement.Escape(argument) + "</string>");
+            }
+            request.Append("</arguments></invoke>");
+            XmlDocument answer = new XmlDocument();
+            answer.LoadXml(axShockwaveFlash1.CallFunction(request.ToString()));
+            return answer.DocumentElement.Name == "null" ? null : answer.DocumentElement.InnerText;
+        }
+
+        private void SetProperty(string name, string value)
+        {
+            CallMovie("setProperty", name, value);
+        }
+
+        /// <summary>
+        /// Shows the texts of Resources.Culture on every control that has one, keyed by its field name.
+        /// </summary>
+        private void ApplyTexts()
+        {
+            foreach (FieldInfo field in typeof(Window1).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+            {
+                SetText(field.GetValue(this), field.Name);
+            }
+            SetText(contextMenu.Items[0], "aboutMenu");
+            SetText(contextMenu.Items[6], "orderMenu");
+            Title = textBlock1.Text;
+        }
+
+        private static void SetText(object control, string key)
+        {
+            string text = Properties.Resources.ResourceManager.GetString(key, Properties.Resources.Culture);
+            if (text == null)
+            {
+                return;
+            }
+            if (control is ContentControl content)
+            {
+                content.Content = text;
+            }
+            else if (control is TextBlock block)
+            {
+                block.Text = text;
+            }
+            else if (control is HeaderedItemsControl item)
+            {
+                item.Header = text;
+            }
+        }
+
+        private void WindowLoaded(object sender, RoutedEventArgs e)
+        {
+            HwndSource.FromHwnd(new WindowInteropHelper(this).Handle).AddHook(WndProc);
+        }
+
+        private void DragWindow(object sender, MouseButtonEventArgs e)
+        {
+            DragMove();
+        }
+
+        private void button1_Click(object sender, RoutedEventArgs e)
+        {
+            WindowState = WindowState.Minimized;
+        }
+
+        private void button9_Click(object sender, RoutedEventArgs e)
+        {
+            WindowState = WindowState.Maximized;
+        }
+
+        private void Norbutton_Click(object sender, RoutedEventArgs e)
+        {
+            WindowState = WindowState.Normal;
+        }
+
+        private void WindowClose(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+
+        private void WindowChanged(object sender, SizeChangedEventArgs e)
+        {
+            bool maximized = WindowState == WindowState.Maximized;
+            button9.Visibility = maximized ? Visibility.Collapsed : Visibility.Visible;
+            WinNorBt.Visibility = maximized ? Visibility.Visible : Visibility.Collapsed;
         }
 
 

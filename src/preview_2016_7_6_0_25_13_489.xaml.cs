@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
+using System.Windows.Media;
 
 namespace WpfApplication2
 {
@@ -432,6 +433,147 @@ namespace WpfApplication2
             button11.Click += new RoutedEventHandler(button11_Click);
             button14 = new Button();
             button14.Click += new RoutedEventHandler(button14_Click);
+        }
+
+        /// <summary>
+        /// Places the controls that InitializeLayout creates in the window
+        /// </summary>
+        private void PlaceLayout()
+        {
+            Width = 1100;
+            Height = 760;
+            WindowStyle = WindowStyle.None;
+            ResizeMode = ResizeMode.CanResize;
+            Content = Grid_;
+            Grid_.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            Grid_.RowDefinitions.Add(new RowDefinition());
+            Grid_.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            Grid_.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(200) });
+            Grid_.ColumnDefinitions.Add(new ColumnDefinition());
+            Grid_.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(300) });
+            foreach (Grid grid in new Grid[] { gridText, GridTest, ColorPick })
+            {
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+                grid.ColumnDefinitions.Add(new ColumnDefinition());
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+            }
+
+            // title bar: the title at the left, the help and window buttons at the right
+            DockPanel titleBar = new DockPanel { LastChildFill = false };
+            Border1.Background = Brushes.SteelBlue;
+            Border1.Child = titleBar;
+            textBlock1.Foreground = Brushes.White;
+            textBlock1.VerticalAlignment = VerticalAlignment.Center;
+            button1.Content = "\u2013";
+            button9.Content = "\u25A1";
+            WinNorBt.Content = "\u2750";
+            WinNorBt.Visibility = Visibility.Collapsed;
+            button8.Content = "\u2715";
+            foreach (Button button in new Button[] { button8, WinNorBt, button9, button1, helpbt })
+            {
+                DockPanel.SetDock(button, Dock.Right);
+                titleBar.Children.Add(button);
+            }
+            titleBar.Children.Add(textBlock1);
+            Place(Grid_, Border1, 0, 0, 3);
+
+            // left column: each category button followed by its list
+            scrollViewer1.Content = gridSV;
+            foreach (FrameworkElement element in new FrameworkElement[] { Bg_Button, ListBox2, Pa_Button, ListBox3, Tb_Button, ListBox4, Cb_Button, ListBox1, Tl_Button, TitleListBox, Dp_Button, descriptionListBox, Mc_Button, ListBox6, Dt_Button, ListBox5, Txt_Button })
+            {
+                AddRow(gridSV, element);
+            }
+            Place(Grid_, scrollViewer1, 1, 0, 1);
+
+            // centre column: the stage buttons above the stage
+            stackPanel2.Orientation = Orientation.Horizontal;
+            stackPanel2.Children.Add(RemoveButton);
+            stackPanel2.Children.Add(FrontButton);
+            stackPanel2.Children.Add(BackButton);
+            FlashGrid.Background = Brushes.White;
+            FlashGrid1.Children.Add(FlashGrid);
+            AddRow(grid1, stackPanel2);
+            AddRow(grid1, FlashGrid1);
+            Place(Grid_, grid1, 1, 1, 1);
+
+            // right column: text properties, then filters, effects and interaction beside their labels
+            AddRow(GridTest, gridText);
+            AddRow(gridText, New_Text, Text_Input);
+            AddRow(gridText, buttonColor, TextColorCB);
+            AddRow(gridText, textBoxFont_size, scrollBarFont_size);
+            AddRow(gridText, Line(radioButtonleft, radioButtoncenter, radioButtonjustify, radioButtonright));
+            AddRow(gridText, Line(checkBoxbold, checkBoxitalic, checkBoxunderline));
+            AddRow(GridTest, Filters);
+            AddRow(GridTest, Shadow);
+            AddRow(GridTest, Color, buttonC);
+            AddRow(GridTest, Distance, scrollBarDistance, textBoxDistance);
+            AddRow(GridTest, Angle, sliderAngle, textBoxAngle);
+            AddRow(GridTest, Alpha, sliderAlpha, textBoxAlpha);
+            AddRow(GridTest, textBlockBlur, sliderBlur, textBoxBlur);
+            AddRow(GridTest, Strength, sliderStrength, textBoxStrength);
+            AddRow(GridTest, Entrance_Effect);
+            AddRow(GridTest, Effect_Name, comboBoxEffect_Name);
+            AddRow(GridTest, Entrance_Name, scrollBarEntrance_Time, textBoxEntrance_Time);
+            AddRow(GridTest, Effect_Duration, scrollBartextBoxEffect_Duration, textBoxEffect_Duration);
+            AddRow(GridTest, Show);
+            AddRow(GridTest, Duration, scrollBarDuration, textBoxDuration);
+            AddRow(GridTest, Exit_Effect);
+            AddRow(GridTest, Effect_Name1, comboBoxEffect_Name1);
+            AddRow(GridTest, Exit_Duration1, scrollBarExit_Duration, textBoxExit_Duration);
+            AddRow(GridTest, Interaction);
+            AddRow(GridTest, Specified_Loop_Times, checkBoxSpecified_Loop_Times);
+            AddRow(GridTest, Loop_Time, scrollBarLoop_Time, textBoxLoop_Time);
+            AddRow(GridTest, VisibleAfter_Loop_Over, checkBoxVisibleAfter_Loop_Over);
+            buttonColor.Width = buttonC.Width = 40;
+            Place(Grid_, new ScrollViewer { Content = GridTest }, 1, 2, 1);
+
+            // colour picker, over the right column until a colour button opens it
+            ColorPick.Background = Brushes.White;
+            ColorPick.VerticalAlignment = VerticalAlignment.Top;
+            ColorPick.Visibility = Visibility.Collapsed;
+            ColorShowGrid.Width = 40;
+            AddRow(ColorPick, ColorShowGrid, ColorPtextBox);
+            AddRow(ColorPick, ColorPickGrid);
+            Place(Grid_, ColorPick, 1, 2, 1);
+
+            // bottom bar
+            stackPanel1.LastChildFill = false;
+            foreach (Button button in new Button[] { button10, button12, button11, button14 })
+            {
+                stackPanel1.Children.Add(button);
+            }
+            Place(Grid_, stackPanel1, 2, 0, 3);
+        }
+
+        private static void Place(Grid grid, FrameworkElement element, int row, int column, int columnSpan)
+        {
+            element.Margin = new Thickness(2);
+            Grid.SetRow(element, row);
+            Grid.SetColumn(element, column);
+            Grid.SetColumnSpan(element, columnSpan);
+            grid.Children.Add(element);
+        }
+
+        /// <summary>
+        /// Adds a row to the grid with one cell a column; a single cell spans three columns.
+        /// </summary>
+        private static void AddRow(Grid grid, params FrameworkElement[] cells)
+        {
+            grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            for (int i = 0; i < cells.Length; i++)
+            {
+                Place(grid, cells[i], grid.RowDefinitions.Count - 1, i, cells.Length == 1 ? 3 : 1);
+            }
+        }
+
+        private static StackPanel Line(params UIElement[] elements)
+        {
+            StackPanel line = new StackPanel { Orientation = Orientation.Horizontal };
+            foreach (UIElement element in elements)
+            {
+                line.Children.Add(element);
+            }
+            return line;
         }
     }
 }
