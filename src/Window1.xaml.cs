@@ -27,6 +27,10 @@ namespace WpfApplication2
         private int g_height;
         private WindowsFormsHost host;
         private AxShockwaveFlash axShockwaveFlash1;
+        /// <summary>
+        /// The number of the category whose list is open.
+        /// </summary>
+        private int _mark;
 
         public Window1()
         {
@@ -273,6 +277,138 @@ namespace WpfApplication2
         private void WindowLoaded(object sender, RoutedEventArgs e)
         {
             HwndSource.FromHwnd(new WindowInteropHelper(this).Handle).AddHook(WndProc);
+            FillList(ListBox2, "background");
+            FillList(ListBox3, "photoarea");
+            FillList(ListBox4, "thumbnailbar");
+            FillList(ListBox1, "controlbar");
+            FillList(TitleListBox, "title");
+            FillList(descriptionListBox, "description");
+            FillList(ListBox6, "music");
+            FillList(ListBox5, "decoration");
+        }
+
+        /// <summary>
+        /// Lists the files of the editor's folder of that type; a missing folder leaves the list empty.
+        /// </summary>
+        private void FillList(ListBox list, string type)
+        {
+            if (!Directory.Exists(EditorPath(type)))
+            {
+                return;
+            }
+            foreach (string file in Directory.GetFiles(EditorPath(type)))
+            {
+                list.Items.Add(new ListBoxItem { Content = Path.GetFileName(file), Tag = new image(file, type) });
+            }
+        }
+
+        /// <summary>
+        /// Collapses the eight resource lists and gives the height of a list of that many rows.
+        /// </summary>
+        private int HeightChange(int rows)
+        {
+            ListBox2.Height = ListBox3.Height = ListBox4.Height = ListBox1.Height = 0;
+            TitleListBox.Height = descriptionListBox.Height = ListBox6.Height = ListBox5.Height = 0;
+            return rows * 20;
+        }
+
+        private void button2_Click(object sender, RoutedEventArgs e)
+        {
+            ListBox2.Height = HeightChange(ListBox2.Items.Count);
+            _mark = 1;
+        }
+
+        private void button3_Click(object sender, RoutedEventArgs e)
+        {
+            ListBox3.Height = HeightChange(ListBox3.Items.Count);
+            _mark = 2;
+        }
+
+        private void button4_Click(object sender, RoutedEventArgs e)
+        {
+            ListBox4.Height = HeightChange(ListBox4.Items.Count);
+            _mark = 3;
+        }
+
+        private void button5_Click(object sender, RoutedEventArgs e)
+        {
+            ListBox1.Height = HeightChange(ListBox1.Items.Count);
+            _mark = 4;
+        }
+
+        private void Title_Click(object sender, RoutedEventArgs e)
+        {
+            TitleListBox.Height = HeightChange(TitleListBox.Items.Count);
+            _mark = 5;
+        }
+
+        private void Description_Click(object sender, RoutedEventArgs e)
+        {
+            descriptionListBox.Height = HeightChange(descriptionListBox.Items.Count);
+            _mark = 6;
+        }
+
+        private void button7_Click(object sender, RoutedEventArgs e)
+        {
+            ListBox6.Height = HeightChange(ListBox6.Items.Count);
+            _mark = 7;
+        }
+
+        private void Decoration_Click(object sender, RoutedEventArgs e)
+        {
+            ListBox5.Height = HeightChange(ListBox5.Items.Count);
+            _mark = 8;
+        }
+
+        /// <summary>
+        /// The image kept by the list's selected item, null with nothing selected.
+        /// </summary>
+        private static image SelectedImage(ListBox list)
+        {
+            ListBoxItem item = list.SelectedItem as ListBoxItem;
+            return item == null ? null : (image)item.Tag;
+        }
+
+        private void ListBox2_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            image background = SelectedImage(ListBox2);
+            if (background != null)
+            {
+                CallMovie("setBackground", background.Image_Path);
+            }
+        }
+
+        private void ListBox_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            image item = SelectedImage((ListBox)sender);
+            if (item != null)
+            {
+                CallMovie("addItem", item.Image_Type, item.Image_Path);
+            }
+        }
+
+        private void Remove_Click(object sender, RoutedEventArgs e)
+        {
+            CallMovie("removeItem");
+        }
+
+        private void Front_Click(object sender, RoutedEventArgs e)
+        {
+            CallMovie("bringToFront");
+        }
+
+        private void Back_Click(object sender, RoutedEventArgs e)
+        {
+            CallMovie("sendToBack");
+        }
+
+        /// <summary>
+        /// Nothing may be dropped on the stage.
+        /// </summary>
+        private void FlashGrid_PreviewDragEnter(object sender, DragEventArgs e)
+        {
+            e.Effects = DragDropEffects.None;
+            e.Handled = true;
         }
 
         private void DragWindow(object sender, MouseButtonEventArgs e)

@@ -483,6 +483,7 @@ namespace WpfApplication2
             {
                 AddRow(gridSV, element);
             }
+            HeightChange(0);
             Place(Grid_, scrollViewer1, 1, 0, 1);
 
             // centre column: the stage buttons above the stage
