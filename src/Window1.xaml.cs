@@ -11,6 +11,9 @@ using System.Security;
 using System.Reflection;
 using System.Windows.Interop;
 using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Data;
+using System.Windows.Controls.Primitives;
 
 namespace WpfApplication2
 {
@@ -31,12 +34,24 @@ namespace WpfApplication2
         /// The number of the category whose list is open.
         /// </summary>
         private int _mark;
+        /// <summary>
+        /// The colour button that opened the colour picker.
+        /// </summary>
+        private Button g_ColorButton;
 
         public Window1()
         {
             InitializeLayout();
             PlaceLayout();
             ApplyTexts();
+
+            SetRange(scrollBarFont_size, textBoxFont_size, 8, 72, 12);
+            FrameworkElementFactory colorSwatch = new FrameworkElementFactory(typeof(Border));
+            colorSwatch.SetValue(WidthProperty, 40.0);
+            colorSwatch.SetValue(HeightProperty, 14.0);
+            colorSwatch.SetBinding(Border.BackgroundProperty, new Binding());
+            TextColorCB.ItemTemplate = new DataTemplate { VisualTree = colorSwatch };
+            TextColorCB.ItemsSource = new Brush[] { Brushes.Black, Brushes.White, Brushes.Red, Brushes.Yellow, Brushes.Lime, Brushes.Blue };
 
             string[] args = Environment.GetCommandLineArgs();
             g_FatWinName = args.Length > 1 ? args[1] : "";
@@ -400,6 +415,175 @@ namespace WpfApplication2
         private void Back_Click(object sender, RoutedEventArgs e)
         {
             CallMovie("sendToBack");
+        }
+
+        /// <summary>
+        /// Sets the range and start value of a value pair or slider and shows the value in its box.
+        /// </summary>
+        private static void SetRange(RangeBase range, TextBox box, double minimum, double maximum, double value)
+        {
+            range.Maximum = maximum;
+            range.Minimum = minimum;
+            range.Value = value;
+            range.SmallChange = 1;
+            box.Text = value.ToString();
+            box.Width = 40;
+            if (range is ScrollBar bar)
+            {
+                bar.Orientation = Orientation.Horizontal;
+            }
+        }
+
+        /// <summary>
+        /// A value box keeps digits only.
+        /// </summary>
+        private static void KeepDigits(TextBox box)
+        {
+            string digits = new string(box.Text.Where(c => c >= '0' && c <= '9').ToArray());
+            if (digits != box.Text)
+            {
+                box.Text = digits;
+                box.CaretIndex = digits.Length;
+            }
+        }
+
+        /// <summary>
+        /// Moves the box's number to its scroll bar, which clamps it; the box then shows the bar's
+        /// value, also when it was empty.
+        /// </summary>
+        private static void MoveToBar(TextBox box, ScrollBar bar)
+        {
+            if (box.Text != "")
+            {
+                bar.Value = double.Parse(box.Text);
+            }
+            box.Text = ((int)bar.Value).ToString();
+        }
+
+        /// <summary>
+        /// Writes the whole value of a scroll bar or slider to its box and sends it as the property.
+        /// </summary>
+        private void ShowValue(RangeBase range, TextBox box, string name)
+        {
+            box.Text = ((int)range.Value).ToString();
+            SetProperty(name, box.Text);
+        }
+
+        private void New_Text_Click(object sender, RoutedEventArgs e)
+        {
+            CallMovie("addText", Text_Input.Text);
+        }
+
+        private void Text_Input_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            SetProperty("text", Text_Input.Text);
+        }
+
+        private void textBoxFont_size_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            KeepDigits(textBoxFont_size);
+        }
+
+        private void textBoxFont_size_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter)
+            {
+                MoveToBar(textBoxFont_size, scrollBarFont_size);
+            }
+        }
+
+        private void textBoxFont_size_LostFocus(object sender, RoutedEventArgs e)
+        {
+            MoveToBar(textBoxFont_size, scrollBarFont_size);
+        }
+
+        private void scrollBarFont_size_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            ShowValue(scrollBarFont_size, textBoxFont_size, "fontSize");
+        }
+
+        private void radioButtonleft_Checked(object sender, RoutedEventArgs e)
+        {
+            SetProperty("align", sender == radioButtonleft ? "left" : sender == radioButtoncenter ? "center" : sender == radioButtonjustify ? "justify" : "right");
+        }
+
+        private void checkBoxbold_Checked(object sender, RoutedEventArgs e)
+        {
+            SetProperty(StyleName(sender), "true");
+        }
+
+        private void checkBoxbold_Unchecked(object sender, RoutedEventArgs e)
+        {
+            SetProperty(StyleName(sender), "false");
+        }
+
+        private string StyleName(object sender)
+        {
+            return sender == checkBoxbold ? "bold" : sender == checkBoxitalic ? "italic" : "underline";
+        }
+
+        private void buttonColor_Click(object sender, RoutedEventArgs e)
+        {
+            g_ColorButton = buttonColor;
+            ColorPick.Visibility = Visibility.Visible;
+        }
+
+        private void buttonColor_LostFocus(object sender, RoutedEventArgs e)
+        {
+            ColorPick.Visibility = Visibility.Collapsed;
+        }
+
+        private void buttonC_Click(object sender, RoutedEventArgs e)
+        {
+            g_ColorButton = buttonC;
+            ColorPick.Visibility = Visibility.Visible;
+        }
+
+        private void buttonC_LostFocus(object sender, RoutedEventArgs e)
+        {
+            ColorPick.Visibility = Visibility.Collapsed;
+        }
+
+        private void Border_MouseEnter(object sender, MouseEventArgs e)
+        {
+            ColorShowGrid.Background = ((Border)sender).Background;
+            ColorPtextBox.Text = ColorText(ColorShowGrid.Background);
+        }
+
+        private void Border_MouseLeave(object sender, MouseEventArgs e)
+        {
+            ColorShowGrid.Background = null;
+            ColorPtextBox.Text = "";
+        }
+
+        private void Border_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            ApplyColor(g_ColorButton, ((Border)sender).Background);
+            ColorPick.Visibility = Visibility.Collapsed;
+        }
+
+        private void TextColorCB_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ApplyColor(buttonColor, (Brush)TextColorCB.SelectedItem);
+        }
+
+        /// <summary>
+        /// Sends the colour as the text colour for buttonColor, the shadow colour for buttonC, and
+        /// paints the button with it.
+        /// </summary>
+        private void ApplyColor(Button button, Brush colour)
+        {
+            SetProperty(button == buttonColor ? "textColor" : "shadowColor", ColorText(colour));
+            button.Background = colour;
+        }
+
+        /// <summary>
+        /// A colour as #RRGGBB.
+        /// </summary>
+        private static string ColorText(Brush colour)
+        {
+            System.Windows.Media.Color value = ((SolidColorBrush)colour).Color;
+            return string.Format("#{0:X2}{1:X2}{2:X2}", value.R, value.G, value.B);
         }
 
         /// <summary>

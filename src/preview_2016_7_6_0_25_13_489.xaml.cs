@@ -533,6 +533,25 @@ namespace WpfApplication2
             ColorPick.VerticalAlignment = VerticalAlignment.Top;
             ColorPick.Visibility = Visibility.Collapsed;
             ColorShowGrid.Width = 40;
+            for (int i = 0; i < 20; i++)
+            {
+                ColorPickGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12) });
+            }
+            for (int i = 0; i < 12; i++)
+            {
+                ColorPickGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(12) });
+            }
+            // swatch i: the web-safe colours below 216, then greys from black to white
+            for (int i = 0; i < 240; i++)
+            {
+                Border swatch = (Border)ColorPickGrid.Children[i];
+                Grid.SetRow(swatch, i / 20);
+                Grid.SetColumn(swatch, i % 20);
+                int grey = 255 * (i - 216) / 23;
+                swatch.Background = new SolidColorBrush(i < 216
+                    ? System.Windows.Media.Color.FromRgb((byte)(51 * (i / 36)), (byte)(51 * (i / 6 % 6)), (byte)(51 * (i % 6)))
+                    : System.Windows.Media.Color.FromRgb((byte)grey, (byte)grey, (byte)grey));
+            }
             AddRow(ColorPick, ColorShowGrid, ColorPtextBox);
             AddRow(ColorPick, ColorPickGrid);
             Place(Grid_, ColorPick, 1, 2, 1);
