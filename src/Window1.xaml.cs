@@ -53,6 +53,23 @@ namespace WpfApplication2
             TextColorCB.ItemTemplate = new DataTemplate { VisualTree = colorSwatch };
             TextColorCB.ItemsSource = new Brush[] { Brushes.Black, Brushes.White, Brushes.Red, Brushes.Yellow, Brushes.Lime, Brushes.Blue };
 
+            SetRange(scrollBarDistance, textBoxDistance, 0, 30, 4);
+            SetRange(sliderAngle, textBoxAngle, 0, 360, 45);
+            SetRange(sliderAlpha, textBoxAlpha, 0, 100, 100);
+            SetRange(sliderBlur, textBoxBlur, 0, 20, 4);
+            SetRange(sliderStrength, textBoxStrength, 0, 10, 1);
+            SetRange(scrollBarEntrance_Time, textBoxEntrance_Time, 0, 60, 0);
+            SetRange(scrollBartextBoxEffect_Duration, textBoxEffect_Duration, 0, 10, 1);
+            SetRange(scrollBarDuration, textBoxDuration, 1, 60, 5);
+            SetRange(scrollBarExit_Duration, textBoxExit_Duration, 0, 10, 1);
+            SetRange(scrollBarLoop_Time, textBoxLoop_Time, 1, 99, 1);
+            textBoxLoop_Time.IsEnabled = scrollBarLoop_Time.IsEnabled = false;
+            foreach (string effect in new string[] { "None", "Fade", "Fly", "Zoom", "Rotate", "Blur" })
+            {
+                comboBoxEffect_Name.Items.Add(effect);
+                comboBoxEffect_Name1.Items.Add(effect);
+            }
+
             string[] args = Environment.GetCommandLineArgs();
             g_FatWinName = args.Length > 1 ? args[1] : "";
             g_CurrentPath = Environment.CurrentDirectory;
@@ -584,6 +601,196 @@ namespace WpfApplication2
         {
             System.Windows.Media.Color value = ((SolidColorBrush)colour).Color;
             return string.Format("#{0:X2}{1:X2}{2:X2}", value.R, value.G, value.B);
+        }
+
+        private void sliderAngle_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            ShowValue(sliderAngle, textBoxAngle, "shadowAngle");
+        }
+
+        private void sliderAlpha_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            ShowValue(sliderAlpha, textBoxAlpha, "shadowAlpha");
+        }
+
+        private void sliderBlur_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            ShowValue(sliderBlur, textBoxBlur, "shadowBlur");
+        }
+
+        private void sliderStrength_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            ShowValue(sliderStrength, textBoxStrength, "shadowStrength");
+        }
+
+        private void textBoxDistance_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            KeepDigits(textBoxDistance);
+        }
+
+        private void textBoxDistance_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter)
+            {
+                MoveToBar(textBoxDistance, scrollBarDistance);
+            }
+        }
+
+        private void textBoxDistance_LostFocus(object sender, RoutedEventArgs e)
+        {
+            MoveToBar(textBoxDistance, scrollBarDistance);
+        }
+
+        private void scrollBarDistance_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            ShowValue(scrollBarDistance, textBoxDistance, "shadowDistance");
+        }
+
+        private void textBoxEntrance_Time_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            KeepDigits(textBoxEntrance_Time);
+        }
+
+        private void textBoxEntrance_Time_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter)
+            {
+                MoveToBar(textBoxEntrance_Time, scrollBarEntrance_Time);
+            }
+        }
+
+        private void textBoxEntrance_Time_LostFocus(object sender, RoutedEventArgs e)
+        {
+            MoveToBar(textBoxEntrance_Time, scrollBarEntrance_Time);
+        }
+
+        private void scrollBarEntrance_Time_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            ShowValue(scrollBarEntrance_Time, textBoxEntrance_Time, "entranceTime");
+        }
+
+        private void textBoxEffect_Duration_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            KeepDigits(textBoxEffect_Duration);
+        }
+
+        private void textBoxEffect_Duration_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter)
+            {
+                MoveToBar(textBoxEffect_Duration, scrollBartextBoxEffect_Duration);
+            }
+        }
+
+        private void textBoxEffect_Duration_LostFocus(object sender, RoutedEventArgs e)
+        {
+            MoveToBar(textBoxEffect_Duration, scrollBartextBoxEffect_Duration);
+        }
+
+        private void scrollBartextBoxEffect_Duration_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            ShowValue(scrollBartextBoxEffect_Duration, textBoxEffect_Duration, "entranceDuration");
+        }
+
+        private void textBoxDuration_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            KeepDigits(textBoxDuration);
+        }
+
+        private void textBoxDuration_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter)
+            {
+                MoveToBar(textBoxDuration, scrollBarDuration);
+            }
+        }
+
+        private void textBoxDuration_LostFocus(object sender, RoutedEventArgs e)
+        {
+            MoveToBar(textBoxDuration, scrollBarDuration);
+        }
+
+        private void scrollBarDuration_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            ShowValue(scrollBarDuration, textBoxDuration, "showDuration");
+        }
+
+        private void textBoxExit_Duration_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            KeepDigits(textBoxExit_Duration);
+        }
+
+        private void textBoxExit_Duration_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter)
+            {
+                MoveToBar(textBoxExit_Duration, scrollBarExit_Duration);
+            }
+        }
+
+        private void textBoxExit_Duration_LostFocus(object sender, RoutedEventArgs e)
+        {
+            MoveToBar(textBoxExit_Duration, scrollBarExit_Duration);
+        }
+
+        private void scrollBarExit_Duration_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            ShowValue(scrollBarExit_Duration, textBoxExit_Duration, "exitDuration");
+        }
+
+        private void textBoxLoop_Time_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            KeepDigits(textBoxLoop_Time);
+        }
+
+        private void textBoxLoop_Time_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter)
+            {
+                MoveToBar(textBoxLoop_Time, scrollBarLoop_Time);
+            }
+        }
+
+        private void textBoxLoop_Time_LostFocus(object sender, RoutedEventArgs e)
+        {
+            MoveToBar(textBoxLoop_Time, scrollBarLoop_Time);
+        }
+
+        private void scrollBarLoop_Time_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            ShowValue(scrollBarLoop_Time, textBoxLoop_Time, "loopTimes");
+        }
+
+        private void comboBoxEffect_Name_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            SetProperty("entranceEffect", (string)comboBoxEffect_Name.SelectedItem);
+        }
+
+        private void comboBoxEffect_Name1_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            SetProperty("exitEffect", (string)comboBoxEffect_Name1.SelectedItem);
+        }
+
+        private void checkBoxSpecified_Loop_Times_Checked(object sender, RoutedEventArgs e)
+        {
+            SetProperty("loop", "true");
+            textBoxLoop_Time.IsEnabled = scrollBarLoop_Time.IsEnabled = true;
+        }
+
+        private void checkBoxSpecified_Loop_Times_Unchecked(object sender, RoutedEventArgs e)
+        {
+            SetProperty("loop", "false");
+            textBoxLoop_Time.IsEnabled = scrollBarLoop_Time.IsEnabled = false;
+        }
+
+        private void checkBoxVisibleAfter_Loop_Over_Checked(object sender, RoutedEventArgs e)
+        {
+            SetProperty("visibleAfterLoop", "true");
+        }
+
+        private void checkBoxVisibleAfter_Loop_Over_Unchecked(object sender, RoutedEventArgs e)
+        {
+            SetProperty("visibleAfterLoop", "false");
         }
 
         /// <summary>
