@@ -108,17 +108,7 @@ namespace WpfApplication2
                         // ( shareing tyy exchange.xml with fw tyy template.xml )
 
                         string All_UserData_FWPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                        // Only the first "UltraSlideshow".Length (14) characters of g_FatWinName
-                        // go into the folder name, so any suffix on the window name is dropped
-                        // from the path.
-                        if (g_FatWinName.Contains("UltraSlideshow"))
-                        {
-                            All_UserData_FWPath = All_UserData_FWPath.Insert(All_UserData_FWPath.Length, "\\Syrofen\\" + g_FatWinName.Substring(0, "UltraSlideshow".Length) + "\\template\\premium\\template\\custom\\");
-                        }
-                        else
-                        {
-                            All_UserData_FWPath = All_UserData_FWPath.Insert(All_UserData_FWPath.Length, "\\Syrofen\\" + g_FatWinName + "\\template\\premium\\template\\custom\\");
-                        }
+                        All_UserData_FWPath = All_UserData_FWPath.Insert(All_UserData_FWPath.Length, "\\Syrofen\\" + FatFolderName() + "\\template\\premium\\template\\custom\\");
                         //the data path of fw_tyy exchang file :
                         string exchange_path = All_UserData_FWPath.Insert(All_UserData_FWPath.Length, "Exchange"); 
                         //the data path of the swf which fw_main load:
@@ -791,6 +781,77 @@ namespace WpfApplication2
         private void checkBoxVisibleAfter_Loop_Over_Unchecked(object sender, RoutedEventArgs e)
         {
             SetProperty("visibleAfterLoop", "false");
+        }
+
+        /// <summary>
+        /// The folder name of the host program's data, derived from g_FatWinName.
+        /// </summary>
+        private string FatFolderName()
+        {
+            // Only the first "UltraSlideshow".Length (14) characters of g_FatWinName
+            // go into the folder name, so any suffix on the window name is dropped
+            // from the path.
+            if (g_FatWinName.Contains("UltraSlideshow"))
+            {
+                return g_FatWinName.Substring(0, "UltraSlideshow".Length);
+            }
+            else
+            {
+                return g_FatWinName;
+            }
+        }
+
+        /// <summary>
+        /// Opens Window3 with the current size; unless it was cancelled, the stage takes the new size.
+        /// </summary>
+        private void button10_Click(object sender, RoutedEventArgs e)
+        {
+            Window3 canvasWin = new Window3();
+            canvasWin.Owner = this;
+            canvasWin.textBox1.Text = g_width.ToString();
+            canvasWin.textBox2.Text = g_height.ToString();
+            canvasWin.scrollBar1.Value = g_width;
+            canvasWin.scrollBar2.Value = g_height;
+            canvasWin.ShowDialog();
+            if (canvasWin.scrollBar1.Value != 0)
+            {
+                g_width = (int)canvasWin.scrollBar1.Value;
+                g_height = (int)canvasWin.scrollBar2.Value;
+                SetStageSize();
+                CallMovie("setCanvasSize", g_width.ToString(), g_height.ToString());
+            }
+        }
+
+        private void button12_Click_1(object sender, RoutedEventArgs e)
+        {
+            CallMovie("preview");
+        }
+
+        private void button11_Click(object sender, RoutedEventArgs e)
+        {
+            File.WriteAllText(EditorPath("template.xml"), CallMovie("getTemplate"));
+        }
+
+        /// <summary>
+        /// Opens ExportWin; unless it was cancelled, the template and a snapshot of the stage go to
+        /// the custom folder under the theme name.
+        /// </summary>
+        private void button14_Click(object sender, RoutedEventArgs e)
+        {
+            ExportWin exportWin = new ExportWin();
+            exportWin.Owner = this;
+            exportWin.ParamBlock.Text = FatFolderName();
+            exportWin.ShowDialog();
+            if (exportWin.textBox1.Text != "")
+            {
+                string theme = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Syrofen\\" + exportWin.ParamBlock.Text + "\\template\\premium\\template\\custom\\" + exportWin.textBox1.Text;
+                File.WriteAllText(theme + ".swf", CallMovie("getTemplate"));
+                using (System.Drawing.Bitmap snapshot = new System.Drawing.Bitmap(axShockwaveFlash1.Width, axShockwaveFlash1.Height))
+                {
+                    axShockwaveFlash1.DrawToBitmap(snapshot, new System.Drawing.Rectangle(0, 0, snapshot.Width, snapshot.Height));
+                    snapshot.Save(theme + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+                }
+            }
         }
 
         /// <summary>

@@ -29,15 +29,14 @@ namespace WpfApplication2
 			{
 				if("1234567890".IndexOf(textBox1.Text[i])==-1)//Remove non_digit.
 				{
-					// Remove(i) drops everything from the first non-digit onward, and setting Text
-					// runs this handler again on the shorter text.
-					textBox1.Text=textBox1.Text.Remove(i);
+					// Remove(i,1) drops that one character, and setting Text runs this handler again
+					// on the shorter text.
+					textBox1.Text=textBox1.Text.Remove(i,1);
 				}
 			}
 			if(textBox1.Text.IndexOf("0")==0)
 			{
-				// Remove(0) drops every character, so a leading zero leaves the box empty.
-				textBox1.Text=textBox1.Text.Remove(0);//Remove leading zero.
+				textBox1.Text=textBox1.Text.Remove(0,1);//Remove leading zero.
 			}
 			// Four or more digits are replaced by the width maximum of 720.
 			if(textBox1.Text.Length>3)
@@ -95,12 +94,12 @@ namespace WpfApplication2
 			{
 				if("1234567890".IndexOf(textBox2.Text[i])==-1)//Remove non_digit.
 				{
-					textBox2.Text=textBox2.Text.Remove(i);
+					textBox2.Text=textBox2.Text.Remove(i,1);
 				}
 			}
 			if(textBox2.Text.IndexOf("0")==0)
 			{
-				textBox2.Text=textBox2.Text.Remove(0);//Remove leading zero.
+				textBox2.Text=textBox2.Text.Remove(0,1);//Remove leading zero.
 			}
 			if(textBox2.Text.Length>3)
 			{
