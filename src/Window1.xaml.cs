@@ -9,6 +9,8 @@ using System.IO;
 using System.Xml;
 using System.Security;
 using System.Reflection;
+using System.Globalization;
+using System.Diagnostics;
 using System.Windows.Interop;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -44,6 +46,7 @@ namespace WpfApplication2
             InitializeLayout();
             PlaceLayout();
             ApplyTexts();
+            AutoMenu.IsChecked = true;
 
             SetRange(scrollBarFont_size, textBoxFont_size, 8, 72, 12);
             FrameworkElementFactory colorSwatch = new FrameworkElementFactory(typeof(Border));
@@ -852,6 +855,66 @@ namespace WpfApplication2
                     snapshot.Save(theme + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
                 }
             }
+        }
+
+        private void btnMenu_Initialized(object sender, EventArgs e)
+        {
+            helpbt.ContextMenu = contextMenu;
+            contextMenu.PlacementTarget = helpbt;
+            contextMenu.Placement = PlacementMode.Bottom;
+        }
+
+        private void BtnMenu_Click(object sender, RoutedEventArgs e)
+        {
+            contextMenu.IsOpen = true;
+        }
+
+        private void Syrofen_Click(object sender, RoutedEventArgs e)
+        {
+            MessageBox.Show(Title + " " + Assembly.GetExecutingAssembly().GetName().Version, Title);
+        }
+
+        private void Auto_Click(object sender, RoutedEventArgs e)
+        {
+            SetLanguage(AutoMenu, null);
+        }
+
+        private void En_Click(object sender, RoutedEventArgs e)
+        {
+            SetLanguage(EnMenu, new CultureInfo("en"));
+        }
+
+        private void CH_Click(object sender, RoutedEventArgs e)
+        {
+            SetLanguage(CHMenu, new CultureInfo("zh-CN"));
+        }
+
+        private void Fr_Click(object sender, RoutedEventArgs e)
+        {
+            SetLanguage(FrMenu, new CultureInfo("fr"));
+        }
+
+        private void Ja_Click(object sender, RoutedEventArgs e)
+        {
+            SetLanguage(JaMenu, new CultureInfo("ja"));
+        }
+
+        /// <summary>
+        /// Shows the texts of the language, null for the system's, and checks its menu item alone.
+        /// </summary>
+        private void SetLanguage(MenuItem language, CultureInfo culture)
+        {
+            Properties.Resources.Culture = culture;
+            foreach (MenuItem item in new MenuItem[] { AutoMenu, EnMenu, CHMenu, FrMenu, JaMenu })
+            {
+                item.IsChecked = item == language;
+            }
+            ApplyTexts();
+        }
+
+        private void Order_Click(object sender, RoutedEventArgs e)
+        {
+            Process.Start(Properties.Settings.Default.OrderPage);
         }
 
         /// <summary>

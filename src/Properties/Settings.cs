@@ -16,5 +16,16 @@ namespace WpfApplication2.Properties {
                 return defaultInstance;
             }
         }
+        
+        /// <summary>
+        /// The order page; it points at this machine in place of the maker's shop.
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/order.html")]
+        public string OrderPage {
+            get {
+                return ((string)(this["OrderPage"]));
+            }
+        }
     }
 }
