@@ -110,8 +110,7 @@ namespace WpfApplication2
 
                         // ( shareing tyy exchange.xml with fw tyy template.xml )
 
-                        string All_UserData_FWPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                        All_UserData_FWPath = All_UserData_FWPath.Insert(All_UserData_FWPath.Length, "\\Syrofen\\" + FatFolderName() + "\\template\\premium\\template\\custom\\");
+                        string All_UserData_FWPath = CustomFolder();
                         //the data path of fw_tyy exchang file :
                         string exchange_path = All_UserData_FWPath.Insert(All_UserData_FWPath.Length, "Exchange"); 
                         //the data path of the swf which fw_main load:
@@ -317,11 +316,12 @@ namespace WpfApplication2
         /// </summary>
         private void FillList(ListBox list, string type)
         {
-            if (!Directory.Exists(EditorPath(type)))
+            string folder = EditorPath(type);
+            if (!Directory.Exists(folder))
             {
                 return;
             }
-            foreach (string file in Directory.GetFiles(EditorPath(type)))
+            foreach (string file in Directory.GetFiles(folder))
             {
                 list.Items.Add(new ListBoxItem { Content = Path.GetFileName(file), Tag = new image(file, type) });
             }
@@ -805,6 +805,15 @@ namespace WpfApplication2
         }
 
         /// <summary>
+        /// The custom folder of the host program's data under the roaming AppData folder, as
+        /// ExportWin builds it from the same folder name.
+        /// </summary>
+        private string CustomFolder()
+        {
+            return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Syrofen\\" + FatFolderName() + "\\template\\premium\\template\\custom\\";
+        }
+
+        /// <summary>
         /// Opens Window3 with the current size; unless it was cancelled, the stage takes the new size.
         /// </summary>
         private void button10_Click(object sender, RoutedEventArgs e)
@@ -847,7 +856,7 @@ namespace WpfApplication2
             exportWin.ShowDialog();
             if (exportWin.textBox1.Text != "")
             {
-                string theme = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Syrofen\\" + exportWin.ParamBlock.Text + "\\template\\premium\\template\\custom\\" + exportWin.textBox1.Text;
+                string theme = CustomFolder() + exportWin.textBox1.Text;
                 File.WriteAllText(theme + ".swf", CallMovie("getTemplate"));
                 using (System.Drawing.Bitmap snapshot = new System.Drawing.Bitmap(axShockwaveFlash1.Width, axShockwaveFlash1.Height))
                 {
