@@ -133,75 +133,76 @@ namespace WpfApplication2
                             //Step 2:
                             XmlDocument xd = new XmlDocument();
                             xd.XmlResolver = null;
-                            System.IO.StreamReader sr = new System.IO.StreamReader(exchange_path, System.Text.Encoding.UTF8);
-                            string s = "";
-                            while (s != null)
+                            using (System.IO.StreamReader sr = new System.IO.StreamReader(exchange_path, System.Text.Encoding.UTF8))
                             {
-                                s = sr.ReadLine();
-                                // Only a line containing "target=" is parsed, and each such line
-                                // must be a whole XML element by itself, because LoadXml reads
-                                // just that one line.
-                                if (s != null && s.Contains("target="))
+                                string s = "";
+                                while (s != null)
                                 {
-                                    xd.LoadXml(s);
-                                    XmlNode xn = xd.FirstChild;
-                                    // Takes the second attribute of the first node. For a value of
-                                    // "abc", the source becomes the custom folder plus "abc.swf".
-                                    string thisTargetAsString = xn.Attributes.Item(1).Value;
-                                    // An empty target skips the copy, but the player is still
-                                    // rebuilt below.
-                                    if (thisTargetAsString != "")
+                                    s = sr.ReadLine();
+                                    // Only a line containing "target=" is parsed, and each such line
+                                    // must be a whole XML element by itself, because LoadXml reads
+                                    // just that one line.
+                                    if (s != null && s.Contains("target="))
                                     {
-                                        thisTargetAsString=thisTargetAsString.Insert(thisTargetAsString.Length, ".swf");
-                                        swf_ExchangePath = swf_ExchangePath.Insert(swf_ExchangePath.Length, thisTargetAsString);
-                                        // With overwrite true, an existing file at CD_FWPath is
-                                        // replaced, not kept.
-                                        File.Copy(swf_ExchangePath, CD_FWPath, true);
+                                        xd.LoadXml(s);
+                                        XmlNode xn = xd.FirstChild;
+                                        // Takes the second attribute of the first node. For a value of
+                                        // "abc", the source becomes the custom folder plus "abc.swf".
+                                        string thisTargetAsString = xn.Attributes.Item(1).Value;
+                                        // An empty target skips the copy, but the player is still
+                                        // rebuilt below.
+                                        if (thisTargetAsString != "")
+                                        {
+                                            thisTargetAsString=thisTargetAsString.Insert(thisTargetAsString.Length, ".swf");
+                                            swf_ExchangePath = swf_ExchangePath.Insert(swf_ExchangePath.Length, thisTargetAsString);
+                                            // With overwrite true, an existing file at CD_FWPath is
+                                            // replaced, not kept.
+                                            File.Copy(swf_ExchangePath, CD_FWPath, true);
+                                        }
+                                        //file replacement is achieved through copy the file to it, overwrite = true.
+
+
+                                        // 3. save current c#window width, resize 'grid',, reset 'host'
+
+                                        int A = (int) FlashGrid.Width;
+                                        int B = (int) FlashGrid.Height;
+
+                                        axShockwaveFlash1.Dispose();
+                                        axShockwaveFlash1 = new AxShockwaveFlash();
+                                        FlashGrid.Children.Clear();
+
+                                        // Re-applying the size and minimum size keeps the grids from
+                                        // collapsing while the player is replaced.
+                                        FlashGrid.Height = B; 
+                                        FlashGrid.Width = A;
+
+                                        g_width = A;
+                                        g_height = B;
+
+                                        FlashGrid1.Height = FlashGrid.Height;
+                                        FlashGrid1.Width = FlashGrid.Width;
+
+                                        FlashGrid.MinHeight = B;
+                                        FlashGrid.MinWidth = A;
+
+                                        FlashGrid1.MinHeight = FlashGrid.Height;
+                                        FlashGrid1.MinWidth = FlashGrid.Width;
+
+                                        host.Child = axShockwaveFlash1;
+
+                                        axShockwaveFlash1.ScaleMode = 2;
+
+
+                                        FlashGrid.Children.Add(host);
+
+
+                                        axShockwaveFlash1.Movie = g_swfPath;
+                                        // Leaves the read loop, so only the first "target=" line is
+                                        // ever used.
+                                        break;
                                     }
-                                    //file replacement is achieved through copy the file to it, overwrite = true.
-
-
-                                    // 3. save current c#window width, resize 'grid',, reset 'host'
-
-                                    int A = (int) FlashGrid.Width;
-                                    int B = (int) FlashGrid.Height;
-
-                                    axShockwaveFlash1.Dispose();
-                                    axShockwaveFlash1 = new AxShockwaveFlash();
-                                    FlashGrid.Children.Clear();
-
-                                    // Re-applying the size and minimum size keeps the grids from
-                                    // collapsing while the player is replaced.
-                                    FlashGrid.Height = B; 
-                                    FlashGrid.Width = A;
-
-                                    g_width = A;
-                                    g_height = B;
-
-                                    FlashGrid1.Height = FlashGrid.Height;
-                                    FlashGrid1.Width = FlashGrid.Width;
-
-                                    FlashGrid.MinHeight = B;
-                                    FlashGrid.MinWidth = A;
-
-                                    FlashGrid1.MinHeight = FlashGrid.Height;
-                                    FlashGrid1.MinWidth = FlashGrid.Width;
-
-                                    host.Child = axShockwaveFlash1;
-
-                                    axShockwaveFlash1.ScaleMode = 2;
-
-
-                                    FlashGrid.Children.Add(host);
-
-
-                                    axShockwaveFlash1.Movie += g_swfPath;
-                                    // Leaves the read loop, so only the first "target=" line is
-                                    // ever used.
-                                    break;
                                 }
                             }
-                            sr.Close();
                         }
                         break;
                     }
