@@ -20,7 +20,7 @@ using System.Windows.Controls.Primitives;
 namespace WpfApplication2
 {
     /// <summary>
-    /// Window1.xaml 的交互逻辑
+    /// Window1 的交互逻辑
     /// </summary>
 
     public partial class Window1 : Window
