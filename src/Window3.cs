@@ -10,7 +10,7 @@ namespace WpfApplication2
 		/// <summary>
 		/// Mirrors checkBox1, so it starts true to match IsChecked="True".
 		/// </summary>
-		bool mark = true;
+		bool keepRatio = true;
 		public Window3()
 		{
 			this.InitializeComponent();
@@ -41,34 +41,30 @@ namespace WpfApplication2
 			// Four or more digits are replaced by the width maximum of 720.
 			if(textBox1.Text.Length>3)
 			{
-				int a=720;
-				textBox1.Text=a.ToString();
+				textBox1.Text="720";
 			}
 			// Values below 20, the width scroll bar minimum, are not pushed to the scroll bars.
-			if(mark & textBox1.Text!=""&&textBox1.Text!=""&&Convert.ToInt32(textBox1.Text)>=20)
+			if(keepRatio & textBox1.Text!=""&&Convert.ToInt32(textBox1.Text)>=20)
 			{
-				string local_s1=textBox1.Text;
-				int local_i1=Convert.ToInt32(local_s1);
-				scrollBar1.Value=local_i1;
+				int size=Convert.ToInt32(textBox1.Text);
+				scrollBar1.Value=size;
 				// Integer 4:3 scaling, e.g. 640 gives 480 and 21 gives 15, then clamped to the
 				// height range of 15 to 540.
-				local_i1=local_i1*3/4;
-				if(local_i1<15)
+				size=size*3/4;
+				if(size<15)
 				{
-					local_i1=15;
+					size=15;
 				}
-				else if(local_i1>540)
+				else if(size>540)
 				{
-					local_i1=540;
+					size=540;
 				}
-				textBox2.Text=local_i1.ToString();
-				scrollBar2.Value=local_i1;
+				textBox2.Text=size.ToString();
+				scrollBar2.Value=size;
 			}
-			else if((!mark)&textBox1.Text!=""&&textBox1.Text!=""&&Convert.ToInt32(textBox1.Text)>=20)
+			else if((!keepRatio)&textBox1.Text!=""&&Convert.ToInt32(textBox1.Text)>=20)
 			{
-				string local_s1=textBox1.Text;
-				int local_i1=Convert.ToInt32(local_s1);
-				scrollBar1.Value=local_i1;
+				scrollBar1.Value=Convert.ToInt32(textBox1.Text);
 			}
 			else if(textBox1.Text=="")
 			{
@@ -78,7 +74,7 @@ namespace WpfApplication2
 		}
 		private void checkBox1_Checked(object sender, RoutedEventArgs e)
 		{
-			mark=true;
+			keepRatio=true;
 			// Re-checking the box recomputes height from width, e.g. 640 gives 480.
 			scrollBar2.Value=((int)scrollBar1.Value)*3/4;//Linkage
 			textBox2.Text=scrollBar2.Value.ToString();
@@ -86,7 +82,7 @@ namespace WpfApplication2
 
 		private void checkBox1_Unchecked(object sender, RoutedEventArgs e)
 		{
-			mark=false;
+			keepRatio=false;
 		} 
 		private void textBox2_TextChanged(object sender, TextChangedEventArgs e)//Set limited experssion for the value.
 		{
@@ -103,33 +99,29 @@ namespace WpfApplication2
 			}
 			if(textBox2.Text.Length>3)
 			{
-				int a=540;
-				textBox2.Text=a.ToString();
+				textBox2.Text="540";
 			}
-			if(mark & textBox2.Text!=""&&textBox2.Text!=""&&Convert.ToInt32(textBox2.Text)>=15)
+			if(keepRatio & textBox2.Text!=""&&Convert.ToInt32(textBox2.Text)>=15)
 			{
-				string local_s1=textBox2.Text;
-				int local_i1=Convert.ToInt32(local_s1);
-				scrollBar2.Value=local_i1;
+				int size=Convert.ToInt32(textBox2.Text);
+				scrollBar2.Value=size;
 				// Integer 3:4 scaling, e.g. 480 gives 640 and 16 gives 21, then clamped to the
 				// width range of 20 to 720.
-				local_i1=local_i1*4/3;
-				if(local_i1<20)
+				size=size*4/3;
+				if(size<20)
 				{
-					local_i1=20;
+					size=20;
 				}
-				else if(local_i1>720)
+				else if(size>720)
 				{
-					local_i1=720;
+					size=720;
 				}
-				textBox1.Text=local_i1.ToString();
-				scrollBar1.Value=local_i1;
+				textBox1.Text=size.ToString();
+				scrollBar1.Value=size;
 			}
-			else if(!mark & textBox2.Text!=""&&textBox2.Text!=""&&Convert.ToInt32(textBox2.Text)>=15)
+			else if(!keepRatio & textBox2.Text!=""&&Convert.ToInt32(textBox2.Text)>=15)
 			{
-				string local_s2=textBox2.Text;
-				int local_i2=Convert.ToInt32(local_s2);
-				scrollBar2.Value=local_i2;
+				scrollBar2.Value=Convert.ToInt32(textBox2.Text);
 			}
 			else if(textBox2.Text=="")
 			{
