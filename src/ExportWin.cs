@@ -44,7 +44,7 @@ namespace WpfApplication2
 				string path=Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);//Get Current user AppData roaming path
 				// The hidden ParamBlock's text picks the folder under the roaming AppData
 				// directory.
-				path=path.Insert(path.Length,"\\Syrofen\\"+ParamBlock.Text+"\\template\\premium\\template\\custom\\");
+				path=path+"\\Syrofen\\"+ParamBlock.Text+"\\template\\premium\\template\\custom\\";
 				string filepath=path+textBox1.Text+".bmp";
 				DirectoryInfo folder=new DirectoryInfo(path);
 				if(!folder.Exists)//Folder

@@ -112,13 +112,13 @@ namespace WpfApplication2
 
                         string All_UserData_FWPath = CustomFolder();
                         //the data path of fw_tyy exchang file :
-                        string exchange_path = All_UserData_FWPath.Insert(All_UserData_FWPath.Length, "Exchange"); 
+                        string exchange_path = All_UserData_FWPath + "Exchange"; 
                         //the data path of the swf which fw_main load:
                         string swf_ExchangePath = All_UserData_FWPath; 
 
                         //the data path of fw's tyy...
 
-                        string CD_FWPath = g_CurrentPath.Insert(g_CurrentPath.Length, "\\template\\premium\\templateEditor\\template.xml");
+                        string CD_FWPath = g_CurrentPath + "\\template\\premium\\templateEditor\\template.xml";
                         
 
 
@@ -153,8 +153,8 @@ namespace WpfApplication2
                                         // rebuilt below.
                                         if (thisTargetAsString != "")
                                         {
-                                            thisTargetAsString=thisTargetAsString.Insert(thisTargetAsString.Length, ".swf");
-                                            swf_ExchangePath = swf_ExchangePath.Insert(swf_ExchangePath.Length, thisTargetAsString);
+                                            thisTargetAsString=thisTargetAsString + ".swf";
+                                            swf_ExchangePath = swf_ExchangePath + thisTargetAsString;
                                             // With overwrite true, an existing file at CD_FWPath is
                                             // replaced, not kept.
                                             File.Copy(swf_ExchangePath, CD_FWPath, true);
