@@ -164,8 +164,8 @@ namespace WpfApplication2
 
                                         // 3. save current c#window width, resize 'grid',, reset 'host'
 
-                                        int A = (int) FlashGrid.Width;
-                                        int B = (int) FlashGrid.Height;
+                                        int width = (int) FlashGrid.Width;
+                                        int height = (int) FlashGrid.Height;
 
                                         axShockwaveFlash1.Dispose();
                                         axShockwaveFlash1 = new AxShockwaveFlash();
@@ -173,17 +173,17 @@ namespace WpfApplication2
 
                                         // Re-applying the size and minimum size keeps the grids from
                                         // collapsing while the player is replaced.
-                                        FlashGrid.Height = B; 
-                                        FlashGrid.Width = A;
+                                        FlashGrid.Height = height; 
+                                        FlashGrid.Width = width;
 
-                                        g_width = A;
-                                        g_height = B;
+                                        g_width = width;
+                                        g_height = height;
 
                                         FlashGrid1.Height = FlashGrid.Height;
                                         FlashGrid1.Width = FlashGrid.Width;
 
-                                        FlashGrid.MinHeight = B;
-                                        FlashGrid.MinWidth = A;
+                                        FlashGrid.MinHeight = height;
+                                        FlashGrid.MinWidth = width;
 
                                         FlashGrid1.MinHeight = FlashGrid.Height;
                                         FlashGrid1.MinWidth = FlashGrid.Width;
@@ -210,7 +210,7 @@ namespace WpfApplication2
 
 
             // handled is never set, so the message still passes to later handlers.
-            return System.IntPtr.Zero;
+            return IntPtr.Zero;
         }
 
 
