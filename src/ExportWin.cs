@@ -53,9 +53,9 @@ namespace WpfApplication2
 				}
 				// GetFiles returns full paths built from path, so they can be compared directly
 				// with filepath.
-				foreach(string files in System.IO.Directory.GetFiles(path))//file
+				foreach(string file in Directory.GetFiles(path))//file
 				{
-					if(files==filepath)
+					if(file==filepath)
 					{
 						string mess="The theme name is already exists! Do you want replace it?";
 						string title="Warning";
